@@ -79,15 +79,15 @@ lineDoor.gameObject.AddComponent<Animator>();
 lineDoor.emissionLine = emission;
 
 conversationStarter guardTalk = new GameObject("guardTalk").AddComponent<conversationStarter>();
-(guardTalk.player, guardTalk.vController, guardTalk.conversation1, guardTalk.conversation2, guardTalk.convoUI) = (playerObject, input, Bubble("guardBubble1"), Bubble("guardBubble2"), new GameObject("guardPrompt"));
+(guardTalk.player, guardTalk.vController, guardTalk.conversation1, guardTalk.conversation2, guardTalk.convoUI) = (playerObject, input, NewAnimator("guardBubble1").gameObject, NewAnimator("guardBubble2").gameObject, new GameObject("guardPrompt"));
 SingleConversationStarter prisonerTalk = new GameObject("prisonerTalk").AddComponent<SingleConversationStarter>();
-(prisonerTalk.player, prisonerTalk.vController, prisonerTalk.conversation1, prisonerTalk.convoUI) = (playerObject, input, Bubble("prisonerBubble"), new GameObject("prisonerPrompt"));
+(prisonerTalk.player, prisonerTalk.vController, prisonerTalk.conversation1, prisonerTalk.convoUI) = (playerObject, input, NewAnimator("prisonerBubble").gameObject, new GameObject("prisonerPrompt"));
 conversationAnimStarter gateTalk = new GameObject("gateTalk").AddComponent<conversationAnimStarter>();
-(gateTalk.player, gateTalk.vController, gateTalk.conversation1, gateTalk.conversation2, gateTalk.convoUI) = (playerObject, input, Bubble("gateBubble1"), Bubble("gateBubble2"), new GameObject("gatePrompt"));
+(gateTalk.player, gateTalk.vController, gateTalk.conversation1, gateTalk.conversation2, gateTalk.convoUI) = (playerObject, input, NewAnimator("gateBubble1").gameObject, NewAnimator("gateBubble2").gameObject, new GameObject("gatePrompt"));
 (gateTalk.anim, gateTalk.toDeactivateAfterConversation, gateTalk.audioClip) = (NewAnimator("gate"), new GameObject("gateGuard"), new AudioClip { name = "gateOpens" });
 gateTalk.audioSource = gateTalk.gameObject.AddComponent<AudioSource>();
 conversationStarterBoat boatTalk = new GameObject("boatTalk").AddComponent<conversationStarterBoat>();
-(boatTalk.player, boatTalk.vController, boatTalk.conversation1, boatTalk.conversation2, boatTalk.convoUI) = (playerObject, input, Bubble("boatBubble1"), Bubble("boatBubble2"), new GameObject("boatPrompt"));
+(boatTalk.player, boatTalk.vController, boatTalk.conversation1, boatTalk.conversation2, boatTalk.convoUI) = (playerObject, input, NewAnimator("boatBubble1").gameObject, NewAnimator("boatBubble2").gameObject, new GameObject("boatPrompt"));
 boatTalk.boatAnim = NewAnimator("boat");
 
 credits creditsTrigger = new GameObject("credits").AddComponent<credits>();
@@ -160,13 +160,6 @@ static GameObject Inactive(string name)
     GameObject go = new GameObject(name);
     go.SetActive(false);
     return go;
-}
-
-static GameObject Bubble(string name)
-{
-    GameObject bubble = new GameObject(name);
-    bubble.AddComponent<Animator>();
-    return bubble;
 }
 
 static void RunUntilScene(string name)

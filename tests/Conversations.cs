@@ -6,16 +6,9 @@ public class Conversations : SceneTest
 {
     readonly Collider player = Player();
     readonly vThirdPersonInput input;
-    readonly GameObject bubble1 = Bubble("bubble1"), bubble2 = Bubble("bubble2"), prompt = new GameObject("convoUI");
+    readonly GameObject bubble1 = NewAnimator("bubble1").gameObject, bubble2 = NewAnimator("bubble2").gameObject, prompt = new GameObject("convoUI");
 
     public Conversations() => input = player.gameObject.AddComponent<vThirdPersonInput>();
-
-    static GameObject Bubble(string name)
-    {
-        GameObject bubble = new GameObject(name);
-        bubble.AddComponent<Animator>();
-        return bubble;
-    }
 
     static bool Shown(GameObject bubble) => bubble.GetComponent<Animator>().GetBool("BubbleIsActive");
 

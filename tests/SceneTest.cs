@@ -20,6 +20,13 @@ public abstract class SceneTest
 
     protected static Animator NewAnimator(string name) => new GameObject(name).AddComponent<Animator>();
 
+    protected static GameObject Inactive(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
     /// <summary>What the action writes to standard output (the stand-in's sound and scene lines).</summary>
     protected static string Output(Action action)
     {

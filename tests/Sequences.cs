@@ -6,13 +6,6 @@ using Xunit;
 
 public class Sequences : SceneTest
 {
-    static GameObject Inactive(string name)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
-
     [Fact]
     public void IntroCutsceneRunsItsStepsInOrderThenLoadsTheGameplay()
     {

@@ -41,12 +41,19 @@ public class Triggers : SceneTest
         Assert.Same(point.transform, game.spawnPoint);
     }
 
-    [Fact]
-    public void AimTriggerSetsAndClearsTheTargetOfACharacterOnItsLayers()
+    /// <summary>An aim trigger for characters on layer 8.</summary>
+    static AimTrigger NewAimTrigger()
     {
         AimTrigger trigger = new GameObject("aimTrigger").AddComponent<AimTrigger>();
         trigger.aimTarget = new GameObject("aimTarget").transform;
         trigger.layers = new LayerMask { value = 1 << 8 };
+        return trigger;
+    }
+
+    [Fact]
+    public void AimTriggerSetsAndClearsTheTargetOfACharacterOnItsLayers()
+    {
+        AimTrigger trigger = NewAimTrigger();
         GameObject character = new GameObject("character");
         character.AddComponent<Rigidbody>();
         AimController aim = character.AddComponent<AimController>();
@@ -63,9 +70,7 @@ public class Triggers : SceneTest
     [Fact]
     public void AimTriggerLeavesTheTargetAloneForOtherLayersAndIncompleteCharacters()
     {
-        AimTrigger trigger = new GameObject("aimTrigger").AddComponent<AimTrigger>();
-        trigger.aimTarget = new GameObject("aimTarget").transform;
-        trigger.layers = new LayerMask { value = 1 << 8 };
+        AimTrigger trigger = NewAimTrigger();
         GameObject other = new GameObject("otherLayer") { layer = 9 };
         other.AddComponent<Rigidbody>();
         AimController aim = other.AddComponent<AimController>();
@@ -83,10 +88,8 @@ public class Triggers : SceneTest
     {
         cameraActivation trigger = new GameObject("cameraTrigger").AddComponent<cameraActivation>();
         trigger.currentCamera = new GameObject("currentCamera");
-        trigger.newCamera = new GameObject("newCamera");
-        trigger.newCamera.SetActive(false);
-        trigger.backToCurrentTrigger = new GameObject("backTrigger");
-        trigger.backToCurrentTrigger.SetActive(false);
+        trigger.newCamera = Inactive("newCamera");
+        trigger.backToCurrentTrigger = Inactive("backTrigger");
         Collider player = Player();
 
         trigger.gameObject.SendMessage("OnTriggerEnter", player);
@@ -105,8 +108,7 @@ public class Triggers : SceneTest
     {
         cameraActivationStay zone = new GameObject("cameraZone").AddComponent<cameraActivationStay>();
         zone.currentCamera = new GameObject("currentCamera");
-        zone.newCamera = new GameObject("newCamera");
-        zone.newCamera.SetActive(false);
+        zone.newCamera = Inactive("newCamera");
         Collider player = Player();
 
         zone.gameObject.SendMessage("OnTriggerStay", player);
@@ -126,8 +128,7 @@ public class Triggers : SceneTest
         light.player = player.gameObject;
         light.playerMotor = player.gameObject.AddComponent<vThirdPersonController>();
         light.playerMotor.currentHealth = 100;
-        light.lookAtLight = new GameObject("lookAtLight");
-        light.lookAtLight.SetActive(false);
+        light.lookAtLight = Inactive("lookAtLight");
         light.audioSource = light.gameObject.AddComponent<AudioSource>();
         light.hitAudio = new AudioClip { name = "hit" };
 

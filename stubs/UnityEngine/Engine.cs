@@ -16,7 +16,6 @@ namespace UnityEngine
         internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> pressedNext = new HashSet<KeyCode>();
-        static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
         internal class Routine
         {
@@ -46,7 +45,11 @@ namespace UnityEngine
             pressedNext.Clear();
 
             foreach (MonoBehaviour b in Behaviours())
-                if (b.gameObject.Live && started.Add(b)) Call(b, "Start");
+                if (b.gameObject.Live && !b.started)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
             foreach (MonoBehaviour b in Behaviours())
                 if (b.gameObject.Live) Call(b, "Update");
             foreach (Routine r in routines.ToArray())

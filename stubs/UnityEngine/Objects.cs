@@ -13,9 +13,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in Engine.objects)
-                if (go.Live)
-                    foreach (Component c in go.components)
-                        if (c is T found) return found;
+                if (go.Live && go.GetComponent<T>() is T found) return found;
             return null;
         }
     }
@@ -80,6 +78,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        internal bool started;
+
         public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine(this, routine));
     }
 
