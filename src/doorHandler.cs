@@ -19,6 +19,7 @@ public class doorHandler : MonoBehaviour
         {
             Debug.Log("Player is in trigger");
 
+            StopAllCoroutines();
             _animator.SetBool("isOpen", true);
 
         }
@@ -26,7 +27,7 @@ public class doorHandler : MonoBehaviour
 
     /// <summary>
     /// Unity runs an OnTriggerExit that returns IEnumerator as a coroutine, so the door closes 2 s
-    /// after the player leaves.
+    /// after the player leaves, unless the player steps back in first.
     /// </summary>
     IEnumerator OnTriggerExit(Collider col)
     {

@@ -7,7 +7,7 @@ using Xunit;
 public class Triggers : SceneTest
 {
     [Fact]
-    public void DoorOpensOnEnterAndClosesTwoSecondsAfterThePlayerLeaves()
+    public void DoorOpensOnEnterAndClosesTwoSecondsAfterThePlayerLeavesUnlessThePlayerComesBack()
     {
         GameObject trigger = new GameObject("doorTrigger");
         trigger.AddComponent<doorHandler>();
@@ -25,6 +25,13 @@ public class Triggers : SceneTest
         Assert.True(animator.GetBool("isOpen"));
         Engine.Run(0.2f);
         Assert.False(animator.GetBool("isOpen"));
+
+        trigger.SendMessage("OnTriggerEnter", player);
+        trigger.SendMessage("OnTriggerExit", player);
+        Engine.Run(1f);
+        trigger.SendMessage("OnTriggerEnter", player);
+        Engine.Run(1.5f);
+        Assert.True(animator.GetBool("isOpen"));
     }
 
     [Fact]

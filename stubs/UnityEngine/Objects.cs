@@ -81,6 +81,7 @@ namespace UnityEngine
         internal bool started;
 
         public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine(this, routine));
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
     }
 
     public class Transform : Component
